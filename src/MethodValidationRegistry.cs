@@ -19,7 +19,7 @@ namespace ValidationAspects
         /// works on the declaring type rather than on a parameter type. Only attributes declared
         /// directly on the method are read.
         /// </summary>
-        private static readonly ValidationRegistry<MethodBase> registry = new ValidationRegistry<MethodBase>((MethodBase m) => m.DeclaringType, (MethodBase m) => m.GetCustomAttributes(typeof(ValidatorAttribute), false).Cast<ValidatorAttribute>().Select(a => a.Factory));
+        private static readonly ValidationRegistry<MethodBase> registry = new ValidationRegistry<MethodBase>((MethodBase m) => m.DeclaringType, (MethodBase m) => m.GetCustomAttributes(typeof(ValidatorAttributeBase), false).Cast<ValidatorAttributeBase>().Select(a => a.Factory));
 
         private static void EnforceCanValidate(MethodBase methodBase)
         {

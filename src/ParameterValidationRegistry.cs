@@ -18,7 +18,7 @@ namespace ValidationAspects
         /// Validators are built for the declared parameter type. Only attributes placed directly on
         /// the parameter are read.
         /// </summary>
-        private static readonly ValidationRegistry<ParameterInfo> registry = new ValidationRegistry<ParameterInfo>((ParameterInfo pi) => pi.ParameterType, (ParameterInfo pi) => pi.GetCustomAttributes(typeof(ValidatorAttribute), false).Cast<ValidatorAttribute>().Select(a => a.Factory));
+        private static readonly ValidationRegistry<ParameterInfo> registry = new ValidationRegistry<ParameterInfo>((ParameterInfo pi) => pi.ParameterType, (ParameterInfo pi) => pi.GetCustomAttributes(typeof(ValidatorAttributeBase), false).Cast<ValidatorAttributeBase>().Select(a => a.Factory));
 
         private static void EnforceCanValidate(ParameterInfo parameterInfo)
         {

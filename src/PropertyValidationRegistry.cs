@@ -15,11 +15,11 @@ namespace ValidationAspects
     public static class PropertyValidationRegistry
     {
         /// <summary>
-        /// Validators are built for the property's own type. Only ValidatorAttribute instances
+        /// Validators are built for the property's own type. Only ValidatorAttributeBase instances
         /// declared directly on the property are read, because inherit is false, and each one
         /// supplies its factory.
         /// </summary>
-        private static readonly ValidationRegistry<PropertyInfo> registry = new ValidationRegistry<PropertyInfo>((PropertyInfo pi) => pi.PropertyType, (PropertyInfo pi) => pi.GetCustomAttributes(typeof(ValidatorAttribute), false).Cast<ValidatorAttribute>().Select(a => a.Factory));
+        private static readonly ValidationRegistry<PropertyInfo> registry = new ValidationRegistry<PropertyInfo>((PropertyInfo pi) => pi.PropertyType, (PropertyInfo pi) => pi.GetCustomAttributes(typeof(ValidatorAttributeBase), false).Cast<ValidatorAttributeBase>().Select(a => a.Factory));
 
         private static void EnforceCanValidate(PropertyInfo propertyInfo)
         {

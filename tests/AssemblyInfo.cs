@@ -1,0 +1,2 @@
+// The registries, ValidationSettings and the exceptions' MessageFormat are static and shared.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]

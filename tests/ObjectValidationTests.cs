@@ -27,6 +27,10 @@ namespace ValidationAspects.Tests
         /// </summary>
         public class Order
         {
+            /// <summary>Initializes an order.</summary>
+            [ValidateObject]
+            public Order() { }
+
             /// <summary>Gets/sets a quantity.</summary>
             [InRange(1, 100)]
             public int Quantity { get; set; }
@@ -102,6 +106,7 @@ namespace ValidationAspects.Tests
             Assert.Throws<ValidationContextException>(() => ParameterValidationRegistry.ResolveValidator(ship.GetParameters()[0]).Invoke(address, order));
             order.Address = address;
             Assert.Throws<ValidationContextException>(() => MethodValidationRegistry.ResolveValidator(ship).Invoke(order, order));
+            Assert.Throws<ValidationContextException>(() => MethodValidationRegistry.ResolveValidator(typeof(Order).GetConstructor(Type.EmptyTypes)).Invoke(order, order));
         }
 
         [Fact]

@@ -133,7 +133,7 @@ namespace ValidationAspects
             {
                 string message = "Failed to construct validator for [type:{0}] [method:{1}].";
                 // Only the method name is reported here, so overloads cannot be told apart in this
-                // message, unlike at line 797.
+                // message, unlike in the message of EnforceCanValidate.
                 throw new ValidationException(string.Format(message, methodBase.DeclaringType, methodBase.Name), ex);
             }
         }

@@ -39,8 +39,8 @@ namespace ValidationAspects.Core
         /// <param name="instance">The optional instance for instance validation.</param>
         public void Invoke(T value, object instance)
         {
-            // Converts the value to the type the wrapped validator expects. Line 27 guarantees the
-            // conversion is an upcast for any T.
+            // Converts the value to the type the wrapped validator expects. The constructor's check
+            // guarantees the conversion is an upcast for any T.
             _validator.Invoke(Cast<TValue>.From(value), instance);
         }
 

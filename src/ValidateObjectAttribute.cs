@@ -8,7 +8,7 @@ namespace ValidationAspects
     /// <summary>
     /// Validates all non-static publicly visible property values on the constructor, method, property or parameter of an instance type.
     /// </summary>
-    [global::System.AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Parameter , AllowMultiple = false, Inherited = false)]
+    [AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Parameter, AllowMultiple = false, Inherited = false)]
     public sealed class ValidateObjectAttribute : ValidatorAttributeBase
     {
         /// <summary>

@@ -3,6 +3,8 @@ namespace ValidationAspects
     using System.Collections.Generic;
     using System.Linq;
 
+    using ValidationAspects.Sdk;
+
     /// <summary>
     /// Represents the result of a validation operation.
     /// </summary>
@@ -28,7 +30,7 @@ namespace ValidationAspects
         {
             // A failed result must carry its exception. The parameterless constructor is the only
             // way to produce a valid result.
-            ValidationAspects.Sdk.Enforce.IsNotNull(exception, "exception");
+            Enforce.IsNotNull(exception, "exception");
             _exception = exception;
         }
 

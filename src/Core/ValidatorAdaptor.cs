@@ -7,7 +7,7 @@ namespace ValidationAspects.Core
     /// Provides services to adapt a validator.
     /// </summary>
     /// <typeparam name="T">The type of value to validate.</typeparam>
-    /// <typeparam name="TValue">The type that the validator real expects.</typeparam>
+    /// <typeparam name="TValue">The type that the validator really expects.</typeparam>
     internal class ValidatorAdaptor<T, TValue> : IValidator<T>
     {
         private readonly IValidator<TValue> _validator;

@@ -6,7 +6,7 @@ namespace ValidationAspects.Sdk
     /// Provides services to adapt a validator.
     /// </summary>
     /// <typeparam name="T">The type of value to validate.</typeparam>
-    /// <typeparam name="TValue">The type that the validator real expects.</typeparam>
+    /// <typeparam name="TValue">The type that the validator really expects.</typeparam>
     public static class Adapt<T, TValue>
     {
         /// <summary>
